@@ -37,6 +37,7 @@ public class neckGrabHandler : MonoBehaviour {
 	}
 	public void showCutScene()
 	{
+		gameHandlerScript.seen = true;
 		gameHandlerScript.uiHandlerScript.hideControls ();
 		criminal.SetActive (false);
 		neckImage.SetActive (false);
