@@ -202,9 +202,10 @@ namespace UnityEngine
                 var to = c.transform.position - origin;
                 var along = to.x * d.x + to.y * d.y + to.z * d.z;
                 var miss = (to - d * along).magnitude;
-                if (along < -c.radius || miss > c.radius) continue;
-                var distance = Math.Max(0, along - (float)Math.Sqrt(c.radius * c.radius - miss * miss));
-                if (distance <= maxDistance) hits.Add(new RaycastHit { collider = c, distance = distance });
+                if (miss > c.radius) continue;
+                var half = (float)Math.Sqrt(c.radius * c.radius - miss * miss);
+                if (along + half < 0 || along - half > maxDistance) continue;
+                hits.Add(new RaycastHit { collider = c, distance = Math.Max(0, along - half) });
             }
             return hits.ToArray();
         }
