@@ -169,6 +169,9 @@ public class uiHandler : MonoBehaviour {
     /// timed code still advances a little.
     /// </summary>
     IEnumerator timeScale() {
+        // Only a press while this fail screen is up counts; an earlier one, such as OK on the
+        // objective, must not cancel the freeze.
+        buttonPressed = false;
         yield return new WaitForSeconds(1.5f);
         if (!buttonPressed) {
             Time.timeScale = 0.00001f;
