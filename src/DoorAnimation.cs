@@ -17,6 +17,7 @@ public class DoorAnimation : MonoBehaviour
     {
         if (openDoors)
         {
+            once = true;
             OpenTheDoors();
         }
     }
