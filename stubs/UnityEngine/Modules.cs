@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime, smoothDeltaTime, time, timeScale = 1;
+        public static float deltaTime, smoothDeltaTime, timeScale = 1;
     }
 
     public static class Screen
