@@ -361,19 +361,6 @@ public class MissionTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, false)]
-    [InlineData(1, true)]
-    [InlineData(5, true)]
-    [InlineData(6, false)]
-    [InlineData(14, false)]
-    [InlineData(15, true)]
-    [InlineData(18, true)]
-    public void Rule_BystandersByLevel(int level, bool shown)
-    {
-        Assert.Equal(shown, Play(level).environmentPeople.activeSelf);
-    }
-
-    [Theory]
     [InlineData(false, true, "313")]
     [InlineData(true, false, "212")]
     [InlineData(false, false, "111")]

@@ -244,6 +244,7 @@ public class PropsTests : GameTest
     [InlineData(1, true)]
     [InlineData(5, true)]
     [InlineData(15, true)]
+    [InlineData(18, true)]
     [InlineData(0, false)]
     [InlineData(6, false)]
     [InlineData(14, false)]
