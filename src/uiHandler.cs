@@ -86,8 +86,8 @@ public class uiHandler : MonoBehaviour {
         UpdateCriminalCount();
     }
     public void stopThePlayer() {
-        // Setting joystickUp makes InputControl.Update treat the stick as released, so all
-        // movement flags drop on the next frame.
+        // Setting joystickUp makes InputControl.Update treat the stick as released, so with the
+        // joystick chosen all movement flags drop on the next frame.
         controls[0].GetComponent<CnControls.SimpleJoystick>().joystickUp = true;
     }
     /// <summary>
@@ -129,7 +129,8 @@ public class uiHandler : MonoBehaviour {
         // Movement and fire are released before the controls vanish; otherwise a held button would
         // keep the player walking or firing with no way to release it.
         stopThePlayer();
-        gameHandlerScript.playerObject.GetComponent<InputControl>().fireHold = false;
+        var input = gameHandlerScript.playerObject.GetComponent<InputControl>();
+        input.fireHold = input.forwardHold = input.backHold = input.sprintHold = false;
         for (int i = 0; i < controls.Length; i++) {
             controls[i].SetActive(false);
         }

@@ -106,12 +106,20 @@ public class MissionTests : GameTest
         // fire, joystick, walk, run, reload, weapon switch, zoom slider
         Assert.Equal(new[] { true, joystick, b, b, b, joystick, b }, new[] { 1, 0, 9, 10, 2, 7, 13 }.Select(k => c[k].activeSelf));
 
+        // The stick pushed or walk held, and fire, when the pause hides the controls: after
+        // resume the player stands.
         Drag(s.joystick, 0, 1);
+        s.input.forward_button_Down();
         s.input.fireNow();
-        s.ui.hideControls();
+        Engine.Frame();
+        Assert.Equal(1, s.input.moveY);
+        s.ui.showPauseDialogue();
         Assert.All(c, o => Assert.False(o.activeSelf));
-        Assert.True(s.joystick.joystickUp);
         Assert.False(s.input.fireHold);
+        s.ui.resumeButtonClicked();
+        Engine.Run(3.5f);
+        Assert.True(c[1].activeSelf);
+        Assert.Equal(0, s.input.moveY);
         s.uiControls.SetControls(false);
         s.uiControls.SetTouch(false);
         Assert.False(s.uiControls.gpControls.activeSelf);
