@@ -63,6 +63,19 @@ public static class Scenes
         return o;
     }
 
+    /// <summary>A settings dialogue as the editor holds it: two sliders and the two control images.</summary>
+    static Settings SettingsOn(GameObject holder, GameObject dialogue, soundManagerGamePlay sound)
+    {
+        var set = holder.AddComponent<Settings>();
+        set.settingsDialogue = dialogue;
+        set.soundManager = sound;
+        set.musicSlider = Add<Slider>("MusicSlider", dialogue);
+        set.soundSlider = Add<Slider>("SoundSlider", dialogue);
+        set.joystickImage = Add<Image>("JoystickImage", dialogue);
+        set.buttonsImage = Add<Image>("ButtonsImage", dialogue);
+        return set;
+    }
+
     public class MainMenu
     {
         public GameObject root, mainMenu, levelSelectionPanel, shopManager, gunSelection, aboutUsDialogue, storeDialogue;
@@ -107,14 +120,9 @@ public static class Scenes
         s.introAnimation.playButton = m.playButton;
 
         // Settings stays active so that its Start reads the saved choices when the scene loads.
-        s.settings = Add<Settings>("Settings", s.root);
-        var dialogue = Animated("SettingsDialogue", s.settings.gameObject, false);
-        m.settingsDialogue = s.settings.settingsDialogue = dialogue;
-        s.settings.soundManager = s.sound;
-        s.settings.musicSlider = Add<Slider>("MusicSlider", dialogue);
-        s.settings.soundSlider = Add<Slider>("SoundSlider", dialogue);
-        s.settings.joystickImage = Add<Image>("JoystickImage", dialogue);
-        s.settings.buttonsImage = Add<Image>("ButtonsImage", dialogue);
+        var holder = Make("Settings", s.root);
+        m.settingsDialogue = Animated("SettingsDialogue", holder, false);
+        s.settings = SettingsOn(holder, m.settingsDialogue, s.sound);
 
         s.levelSelection = Add<levelSelectionHandler>("LevelSelection", s.root, false);
         var l = s.levelSelection;
@@ -226,7 +234,8 @@ public static class Scenes
         ui.okButton = Make("OkButton", ui.ObjectiveDialogue, false);
         ui.skipButton = Make("SkipButton", ui.ObjectiveDialogue);
         ui.PauseDialogue = Make("PauseDialogue", s.root, false);
-        ui.SettingsDialog = Make("PauseSettings", s.root, false);
+        ui.SettingsDialog = Animated("PauseSettings", s.root, false);
+        SettingsOn(ui.SettingsDialog, ui.SettingsDialog, s.sound);
         ui.levelFailDialogue = Make("LevelFailDialogue", s.root, false);
         ui.levelFailText = Add<Text>("LevelFailText", ui.levelFailDialogue);
         ui.levelCompleteDialogue = Make("LevelCompleteDialogue", s.root, false);

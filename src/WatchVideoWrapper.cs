@@ -120,7 +120,9 @@ public class WatchVideoWrapper : MonoBehaviour
             {
                 MyGameConstants.currentLevel = levIndex;
                 Debug.Log("Bonus Level = " + levIndex);
-                // Scene 2 is loaded for both the bonus and the chosen-level rewards.
+                // Scene 2 is loaded for both the bonus and the chosen-level rewards; sceneToLoad
+                // says so to the mission's settings, as the loading screen's path does.
+                MyGameConstants.sceneToLoad = 2;
                 SceneManager.LoadScene(2);
             }
         }
@@ -129,6 +131,7 @@ public class WatchVideoWrapper : MonoBehaviour
             MyGameConstants.watchVideo = -1;
             Debug.Log("Level = " + MyGameConstants.currentLevel);
 
+            MyGameConstants.sceneToLoad = 2;
             SceneManager.LoadScene(2);
         }
     }

@@ -71,6 +71,7 @@ public class levelSelectionHandler : MonoBehaviour, IGSSInAppPurchases {
 			// so Start keeps unlock-all hidden on later visits.
 			PlayerPrefs.SetInt (MyPlayerPrefs.levelsUnlocked, 19);
 			unlockAll.SetActive (false);
+			watchVideoBonus.SetActive (false);
 			unlockLevels ();
 			ConsoliAds.Instance.LogScreen (ConsoliAds.Instance.productName + " => Store => Unlock All Levels Purchased");
 			Debug.Log ("Unlock All Levels Purchased");

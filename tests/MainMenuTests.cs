@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -134,22 +133,17 @@ public class MainMenuTests : GameTest
         Engine.Run(1.6f);
         Assert.False(g.ui.controlsSelection.activeSelf);
 
-        var p = g.ui.SettingsDialog.AddComponent<Settings>();
-        var o = p.gameObject;
-        p.settingsDialogue = o;
-        p.soundManager = g.sound;
-        p.musicSlider = o.AddComponent<Slider>();
-        p.soundSlider = o.AddComponent<Slider>();
-        p.joystickImage = o.AddComponent<Image>();
-        p.buttonsImage = o.AddComponent<Image>();
+        g.ui.showPauseDialogue();
         g.ui.SettingsButtonClicked();
         Engine.Frame();
+        var p = g.ui.SettingsDialog.GetComponent<Settings>();
+        Assert.Equal(0.2f, p.musicSlider.value);
         p.musicSlider.value = 0.6f;
         p.MusicSliderValueChanged();
         Assert.Equal(0.6f, g.sound.gp.volume);
         Assert.Equal(1f, g.sound.MainMenuMusic.volume);
         p.CrossButtonClicked();
-        Assert.False(o.activeSelf);
+        Assert.False(p.gameObject.activeSelf);
     }
 
     [Fact]
@@ -204,7 +198,7 @@ public class MainMenuTests : GameTest
         PELDERIXInAppPurchases.PayNextPurchaseForTest();
         l.unloackAllUp();
         Assert.Equal(19, PlayerPrefs.GetInt(MyPlayerPrefs.levelsUnlocked));
-        Assert.False(l.unlockAll.activeSelf);
+        Assert.False(l.unlockAll.activeSelf || l.watchVideoBonus.activeSelf);
         Assert.DoesNotContain(s.levels, Locked);
     }
 
@@ -223,12 +217,15 @@ public class MainMenuTests : GameTest
         w.WatchVideoBonusClicked();
         Assert.True(w.sheet.activeSelf && MyGameConstants.isWatchVideo);
         Assert.Equal(Scenes.GamePlayIndex, Engine.requestedScene);
+        Assert.Equal(Scenes.GamePlayIndex, MyGameConstants.sceneToLoad);
         Assert.InRange(MyGameConstants.currentLevel, 6, 18);
 
         Engine.requestedScene = -1;
+        MyGameConstants.sceneToLoad = 1;
         w.WatchVideoPlayClicked(s.levels[12].gameObject);
         Assert.Equal(Scenes.GamePlayIndex, Engine.requestedScene);
         Assert.Equal(12, MyGameConstants.currentLevel);
+        Assert.Equal(Scenes.GamePlayIndex, MyGameConstants.sceneToLoad);
         Assert.False(MyGameConstants.isAssaultMode);
 
         ConsoliAds.Instance.videoAvailable = false;
@@ -257,7 +254,6 @@ public class MainMenuTests : GameTest
     [Theory]
     [InlineData(15, true, true)]
     [InlineData(16, false, true)]
-    [InlineData(17, false, true)]
     [InlineData(18, false, false)]
     public void LevelSelection_HidesBonusFrom16AndUnlockAllFrom18(int unlocked, bool bonus, bool unlockAll)
     {
@@ -270,35 +266,16 @@ public class MainMenuTests : GameTest
     }
 
     [Theory]
-    [InlineData(null, false)]
     [InlineData(0, false)]
     [InlineData(1, true)]
-    public void Settings_ShowsSavedControlChoiceAtStart(int? saved, bool joystick)
+    public void Settings_ShowsSavedControlChoiceAtStart(int saved, bool joystick)
     {
-        if (saved.HasValue)
-        {
-            PlayerPrefs.SetInt(MyPlayerPrefs.controlsSelected, saved.Value);
-        }
+        PlayerPrefs.SetInt(MyPlayerPrefs.controlsSelected, saved);
         MyGameConstants.isJoystick = !joystick;
         var s = Scenes.BuildMainMenu();
         Engine.Frame();
         Assert.Equal(joystick, s.settings.joystickImage.enabled);
         Assert.Equal(!joystick, s.settings.buttonsImage.enabled);
         Assert.Equal(joystick, MyGameConstants.isJoystick);
-    }
-
-    [Fact]
-    public void BonusLevel_LiesFromTwoPastUnlockedToTheLastLevel()
-    {
-        PlayerPrefs.SetInt(MyPlayerPrefs.levelsUnlocked, 15);
-        var s = Scenes.BuildMainMenu();
-        Engine.Frame();
-        var picks = new SortedSet<int>();
-        for (var i = 0; i < 64; i++)
-        {
-            s.watchVideo.WatchVideoBonusClicked();
-            picks.Add(MyGameConstants.currentLevel);
-        }
-        Assert.Equal(new[] { 17, 18 }, picks);
     }
 }

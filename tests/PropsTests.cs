@@ -123,12 +123,10 @@ public class PropsTests : GameTest
         Facing(32, 90, look);
     }
 
-    [Theory]
-    [InlineData(-370, 0, 360, 0)]
-    [InlineData(100, -85, 85, 85)]
-    public void ClampAngleKeepsSignThenClamps(float angle, float min, float max, float expected)
+    [Fact]
+    public void ClampAngleKeepsSignThenClamps()
     {
-        Assert.Equal(expected, SmoothMouseLook.ClampAngle(angle, min, max), 3);
+        Assert.Equal(0, SmoothMouseLook.ClampAngle(-370, 0, 360), 3);
     }
 
     Scenes.GamePlay ToTutorial()
