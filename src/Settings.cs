@@ -24,7 +24,7 @@ public class Settings : MonoBehaviour
     private void Start()
     {
         // In controls-only mode the sliders are not set, so soundManager and the sliders may be
-        // left empty there.
+        // left empty there; its buttons then play no sound.
         if (!showControlsOnly)
         {
             musicSlider.value = soundManager.musicValue;
@@ -51,7 +51,7 @@ public class Settings : MonoBehaviour
 
     public void CrossButtonClicked()
     {
-        soundManager.playButtonClickedSound();
+        if (soundManager) soundManager.playButtonClickedSound();
         // In scene 1 the dialogue animates out and hides after 1.5 s. In controls-only mode it
         // does the same and then starts the tutorial. Otherwise the whole object is turned off at
         // once.
@@ -70,7 +70,7 @@ public class Settings : MonoBehaviour
                 PlayerPrefs.SetInt(MyPlayerPrefs.controlsSelection, 1);
             }
 
-            soundManager.dialogueBoxSound();
+            if (soundManager) soundManager.dialogueBoxSound();
             settingsDialogue.GetComponent<Animation>().Play("settingGoneAnim");
             Invoke("HideSettingDialogue", 1.5f);
 
@@ -106,7 +106,7 @@ public class Settings : MonoBehaviour
     /// </summary>
     public void JoystickButtonClicked()
     {
-        soundManager.playButtonClickedSound();
+        if (soundManager) soundManager.playButtonClickedSound();
 
         MyGameConstants.isJoystick = true;
         joystickImage.enabled = true;
@@ -116,7 +116,7 @@ public class Settings : MonoBehaviour
 
     public void ButtonsButtonClicked()
     {
-        soundManager.playButtonClickedSound();
+        if (soundManager) soundManager.playButtonClickedSound();
 
         MyGameConstants.isJoystick = false;
         buttonsImage.enabled = true;

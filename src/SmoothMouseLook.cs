@@ -96,6 +96,8 @@ public class SmoothMouseLook : MonoBehaviour
           recoilX = 0;
         }
 
+        // Pitch stays within minimumY and maximumY, so a long or repeated drag can't flip the view.
+        yAngle = ClampAngle(yAngle, minimumY, maximumY);
         transform.rotation = Quaternion.Euler(yAngle, xAngle, 0.0f);
       }
     }

@@ -15,8 +15,14 @@ public class WatchVideoWrapper : MonoBehaviour
     // Start is called before the first frame update
     private void Start()
     {
-        // Subscribed in Start and never removed.
+        // Subscribed in Start and removed in OnDestroy, so a wrapper from an unloaded scene is
+        // not rewarded again.
         ConsoliAds.onRewardedVideoAdShownEvent += RewardUser;
+    }
+
+    private void OnDestroy()
+    {
+        ConsoliAds.onRewardedVideoAdShownEvent -= RewardUser;
     }
 
     private void OnEnable()
@@ -113,9 +119,10 @@ public class WatchVideoWrapper : MonoBehaviour
         {
             MyGameConstants.watchVideo = -1;
             // Random.Range with ints excludes the maximum. With levelsUnlocked 3 and totalLevels
-            // 10 it picks 5 to 9, so the check after it always passes.
-            int levIndex = Random.Range(PlayerPrefs.GetInt(MyPlayerPrefs.levelsUnlocked, 1) + 2,
-                MyGameConstants.totalLevels);
+            // 10 it picks 5 to 9; the lower end is at most the last level, so the range is never
+            // empty and the check after it always passes.
+            int levIndex = Random.Range(Mathf.Min(PlayerPrefs.GetInt(MyPlayerPrefs.levelsUnlocked, 1) + 2,
+                MyGameConstants.totalLevels - 1), MyGameConstants.totalLevels);
             if (levIndex <= MyGameConstants.totalLevels)
             {
                 MyGameConstants.currentLevel = levIndex;

@@ -118,14 +118,17 @@ public class MainMenuTests : GameTest
         set.RateUsClicked();
         Assert.Equal(1, PlayerPrefs.GetInt("RateUs"));
 
-        // In GamePlay: the music slider sets the gameplay track; the controls-only cross starts
-        // the tutorial; the pause settings' cross turns it off.
+        // In GamePlay: the music slider sets the gameplay track; the controls-only choice and
+        // cross work without sounds and start the tutorial; the pause settings' cross turns it off.
         MyGameConstants.sceneToLoad = 2;
         var g = Scenes.BuildGamePlay();
         Assert.Equal(0.2f, g.sound.musicValue);
         Assert.Equal(0.5f, g.sound.soundValue);
         Engine.Frame();
         g.ui.okButtonClicked();
+        // The controls-only dialogue may be left without a sound manager.
+        g.controlsSettings.soundManager = null;
+        g.controlsSettings.ButtonsButtonClicked();
         g.controlsSettings.CrossButtonClicked();
         Assert.True(g.tutorialObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt(MyPlayerPrefs.controlsSelection));

@@ -69,8 +69,8 @@ public class PropsTests : GameTest
         s.input.zoom_toggle_Pressed();
         Assert.True(slider.activeSelf);
         Drag(s, 100, 190);
-        Assert.Equal(43.75f, s.weapon.zoomFOV, 3);
-        Assert.Equal("0.45", s.sliderLabel.sliderValueLabel.text);
+        Assert.Equal(42.5f, s.weapon.zoomFOV, 3);
+        Assert.Equal("0.5", s.sliderLabel.sliderValueLabel.text);
         Drag(s, 0, 500);
         Assert.Equal(30f, s.weapon.zoomFOV);
         Assert.Equal("1", s.sliderLabel.sliderValueLabel.text);
@@ -121,6 +121,9 @@ public class PropsTests : GameTest
         Facing(50, 45, look);
         Finger(TouchPhase.Moved, 1920, 540);
         Facing(32, 90, look);
+        Finger(TouchPhase.Began, 1920, 1080);
+        Finger(TouchPhase.Moved, 1920, 0);
+        Facing(85, 90, look);
     }
 
     [Fact]

@@ -51,9 +51,9 @@ namespace SelleNix
                 Mathf.Clamp(handleRT.localPosition.y + diffPosY, 0, maxYRect - handleRT.sizeDelta.y);
             handleRT.localPosition = new Vector3(handleRT.localPosition.x, newHandleVerticalPos, handleRT.localPosition.z);
 
-            // Top position divided by full height. Lever 200 and handle 20 give at most 180/200 =
-            // 0.9, so at the top the value is set to 1.
-            sliderValue = handleRT.localPosition.y / maxYRect;
+            // Position divided by the handle's travel, lever height minus handle height, so the
+            // value runs evenly from 0 at the bottom to 1 at the top.
+            sliderValue = handleRT.localPosition.y / (maxYRect - handleRT.sizeDelta.y);
 
             if (handleRT.localPosition.y >= maxYRect - handleRT.sizeDelta.y) sliderValue = 1;
 

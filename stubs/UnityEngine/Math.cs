@@ -137,6 +137,7 @@ namespace UnityEngine
     {
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Abs(float f) => Math.Abs(f);
+        public static int Min(int a, int b) => Math.Min(a, b);
     }
 
     public static class Random
