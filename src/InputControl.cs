@@ -520,7 +520,6 @@ public class InputControl : MonoBehaviour {
         // This works out to input * |input| * smoothDeltaTime * 60. Small stick movements are
         // damped quadratically, and the result is scaled to frame time with 60 fps as the
         // reference. For example, 0.5 at 60 fps gives 0.25.
-        float K = 0.25f * input * (Mathf.Abs(input) * 4) * Time.smoothDeltaTime * 60f;
-        return K;
+        return 0.25f * input * (Mathf.Abs(input) * 4) * Time.smoothDeltaTime * 60f;
     }
 }

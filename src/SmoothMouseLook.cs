@@ -55,8 +55,7 @@ public class SmoothMouseLook : MonoBehaviour
 
     myTransform = transform;
     originalRotation = myTransform.localRotation;
-    Vector3 newvar = new Vector3(0, Camera.main.transform.eulerAngles.y, 0);
-    originalRotation.eulerAngles = newvar;
+    originalRotation.eulerAngles = new Vector3(0, Camera.main.transform.eulerAngles.y, 0);
 
     sensitivityAmt = sensitivity;
 
