@@ -25,11 +25,11 @@ public class ChangeCrossHair : MonoBehaviour
         // Screen centre in pixels; with z of 0 the ray starts at the camera's near side rather
         // than at a set depth.
         var point = new Vector3(Screen.width / 2, Screen.height / 2, 0);
-        var ray = myCamera.ScreenToWorldPoint(point);
+        var rayOrigin = myCamera.ScreenToWorldPoint(point);
 
         // RaycastAll returns hits in no set order, so they are sorted nearest first before the
         // first one is taken.
-        var hits = Physics.RaycastAll(ray, transform.forward, DetectorLength).OrderBy(h => h.distance)
+        var hits = Physics.RaycastAll(rayOrigin, transform.forward, DetectorLength).OrderBy(h => h.distance)
             .ToArray();
 
         if (hits.Length == 0)

@@ -70,7 +70,7 @@ public class GameHandler : MonoBehaviour
         return minutes + " : " + 0 + seconds;
     }
 
-    public void levelFailHandler(bool check)
+    public void levelFailHandler(bool plainFailure)
     {
         // Only the first failure report is acted on, so a later hostage shot cannot replace an
         // earlier failure screen.
@@ -79,7 +79,7 @@ public class GameHandler : MonoBehaviour
             once = true;
             // True means a plain failure shown after 2 seconds; false means a hostage was killed,
             // shown after 4 seconds.
-            if (check)
+            if (plainFailure)
             {
                 Invoke(nameof(levelFailed), 2f);
             }

@@ -474,24 +474,24 @@ public class InputControl : MonoBehaviour {
         }
     }
 
-    void get_weapon(int temp) {
-        if (temp == 1) {
+    void get_weapon(int weapon) {
+        if (weapon == 1) {
             selectWeap1Press = true;
             selectWeap2Press = false;
             selectWeap3Press = false;
         }
-        else if (temp == 2) {
+        else if (weapon == 2) {
             selectWeap1Press = false;
             selectWeap2Press = true;
             selectWeap3Press = false;
 
         }
-        else if (temp == 3) {
+        else if (weapon == 3) {
             selectWeap1Press = false;
             selectWeap2Press = false;
             selectWeap3Press = true;
         }
-        else if (temp == 4) {
+        else if (weapon == 4) {
             selectWeap1Press = false;
             selectWeap2Press = false;
             selectWeap3Press = false;

@@ -37,7 +37,7 @@ public class Tutorial : MonoBehaviour
     private readonly string swipeText = "Swipe for Rotation";
     private readonly string playerStatesText = "Press to Change Player States";
     private readonly string fireText = "Tap to Shoot";
-    private string str;
+    private string stepText;
 
     private Coroutine tutorialCo;
 
@@ -63,13 +63,13 @@ public class Tutorial : MonoBehaviour
             uiHandlerScript.hideControls();
 
             tutorialText.text = string.Empty;
-            str = GetNextText();
+            stepText = GetNextText();
             yield return new WaitForSeconds(1f);
 
             // Letters appear 0.08 s apart; a 20-letter text takes 1.6 s.
-            for (var i = 0; i < str.Length; i++)
+            for (var i = 0; i < stepText.Length; i++)
             {
-                tutorialText.text += str[i];
+                tutorialText.text += stepText[i];
                 soundManager.playLetterTypingSound();
                 yield return new WaitForSeconds(0.08f);
             }

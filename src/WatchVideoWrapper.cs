@@ -79,7 +79,7 @@ public class WatchVideoWrapper : MonoBehaviour
         }
     }
 
-    public void WatchVideoPlayClicked(GameObject obj)
+    public void WatchVideoPlayClicked(GameObject levelButton)
     {
         soundManager.playButtonClickedSound();
 
@@ -90,8 +90,8 @@ public class WatchVideoWrapper : MonoBehaviour
             MyGameConstants.isWatchVideo = true;
 
             // The level is saved before the ad, so RewardUser loads it after the ad ends.
-            MyGameConstants.currentLevel = obj.GetComponent<startLevel>().levelNo;
-            MyGameConstants.isAssaultMode = obj.GetComponent<startLevel>().isAssaultLevel;
+            MyGameConstants.currentLevel = levelButton.GetComponent<startLevel>().levelNo;
+            MyGameConstants.isAssaultMode = levelButton.GetComponent<startLevel>().isAssaultLevel;
 
             sheet.SetActive(true);
             ConsoliGSSUtills.showAd(4);

@@ -66,8 +66,8 @@ public class soundManagerGamePlay : MonoBehaviour {
 		SelectionScreenMusic.Stop ();
 	}
 
-	public void playGp(bool check){
-		if (check) {
+	public void playGp(bool play){
+		if (play) {
 			gp.volume = musicValue;
 			gp.Play ();
 		}
